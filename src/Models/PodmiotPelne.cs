@@ -1,6 +1,6 @@
 using System;
 using System.Xml.Serialization;
-using XmlSynonymDeserializer;
+using static BIRService.XmlSynonymDeserializer;
 
 
 namespace BIRService.Models
