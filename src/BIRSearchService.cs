@@ -100,8 +100,8 @@ namespace BIRService
                 wynik.Errors = ReadErrors(raportXml);
                 if (!wynik.Errors.Any())
                 {
-                    var raportDane = XElement.Parse(raportXml).Element("dane").ToString();
-                    wynik.PodmiotPelne = (PodmiotPelne)new XmlSynonymDeserializer(typeof(PodmiotPelne)).Deserialize(new StringReader(raportDane));
+                    var raportDane = XElement.Parse(raportXml).Element("dane");
+                    wynik.PodmiotPelne = (PodmiotPelne)new XmlSynonymDeserializer(typeof(PodmiotPelne)).Deserialize(raportDane.CreateReader());
                 }
                 return wynik;
             });

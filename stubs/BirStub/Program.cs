@@ -43,14 +43,9 @@ namespace BirStub
                     "Zaloguj" => Zaloguj(P("pKluczUzytkownika")),
                     "Wyloguj" => sesje.TryRemove(P("pIdentyfikatorSesji"), out _) ? "true" : "false",
                     _ when !sesje.ContainsKey(ctx.Request.Headers["sid"].ToString()) => "",
-                    "DaneSzukajPodmioty" => Root((from p in podmioty
-                                                  where new[] { "Nip", "Regon", "Krs" }.Any(k => P(k) != "" && P(k) == (string)p.Attribute(k))
-                                                  select new XElement("dane", from n in new[] { "Regon", "Nip", "Nazwa", "Typ" } select new XElement(n, (string)p.Attribute(n)))).Take(1)),
+                    "DaneSzukajPodmioty" => Szukaj(P),
                     "DanePobierzPelnyRaport" => PelnyRaport(P("pRegon"), P("pNazwaRaportu")),
-                    "DanePobierzRaportZbiorczy" => P("pNazwaRaportu") != "BIR11NowePodmiotyPrawneOrazDzialalnosciOsFizycznych" ? Blad
-                        : Root(from p in podmioty
-                               where p.Element("dane").Elements().Any(e => e.Name.LocalName.EndsWith("_dataPowstania") && e.Value == P("pDataRaportu"))
-                               select new XElement("dane", new XElement("regon", (string)p.Attribute("Regon")))),
+                    "DanePobierzRaportZbiorczy" => RaportZbiorczy(P("pDataRaportu"), P("pNazwaRaportu")),
                     _ => null
                 };
                 if (wynik == null)
@@ -74,6 +69,27 @@ namespace BirStub
                 var sid = Guid.NewGuid().ToString("N").Substring(0, 20);
                 sesje[sid] = true;
                 return sid;
+            }
+
+            string Szukaj(Func<string, string> parametr)
+            {
+                var podmiot = podmioty.FirstOrDefault(p => new[] { "Nip", "Regon", "Krs" }.Any(k => parametr(k) != "" && parametr(k) == (string)p.Attribute(k)));
+                if (podmiot == null)
+                {
+                    return Blad;
+                }
+                return Root(new[] { new XElement("dane", from n in new[] { "Regon", "Nip", "Nazwa", "Typ" } select new XElement(n, (string)podmiot.Attribute(n))) });
+            }
+
+            string RaportZbiorczy(string data, string raport)
+            {
+                if (raport != "BIR11NowePodmiotyPrawneOrazDzialalnosciOsFizycznych")
+                {
+                    return Blad;
+                }
+                return Root(from p in podmioty
+                            where p.Element("dane").Elements().Any(e => e.Name.LocalName.EndsWith("_dataPowstania") && e.Value == data)
+                            select new XElement("dane", new XElement("regon", (string)p.Attribute("Regon"))));
             }
 
             string PelnyRaport(string regon, string raport)
