@@ -5,6 +5,7 @@
  * assigns the result.
  */
 using System;
+using System.Collections.Concurrent;
 using System.IO;
 using System.Reflection;
 using System.Xml.Serialization;
@@ -16,6 +17,9 @@ namespace BIRService
 {
     public class XmlSynonymDeserializer : XmlSerializer
     {
+        // A serializer with its own root is not cached by XmlSerializer, so each is built once here.
+        private static readonly ConcurrentDictionary<(Type, string), XmlSynonymDeserializer> Serializers = new ConcurrentDictionary<(Type, string), XmlSynonymDeserializer>();
+
         public XmlSynonymDeserializer(Type type) : base(type)
         {
             UnknownElement += new XmlElementEventHandler(SynonymHandler);
@@ -46,7 +50,7 @@ namespace BIRService
             // Rooting the nested serializer at the element's own name lets it accept the synonym
             // tag as its root; because it is the same class, synonyms inside that element resolve
             // too.
-            var serializer = new XmlSynonymDeserializer(type, new XmlRootAttribute(e.Element.Name));
+            var serializer = Serializers.GetOrAdd((type, e.Element.Name), k => new XmlSynonymDeserializer(k.Item1, new XmlRootAttribute(k.Item2)));
             // XmlSerializer of e.Element causes problems, as only part of the file has been read
             using (var stringReader = new StringReader(e.Element.OuterXml))
             {

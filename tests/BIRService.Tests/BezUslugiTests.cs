@@ -6,6 +6,9 @@ using System.Collections.Generic;
 using System.IO;
 using Xunit;
 
+// The count of loaded assemblies in PkdFiz holds only while no other test runs beside it.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace BIRService.Tests
 {
     public class BezUslugiTests
@@ -49,6 +52,11 @@ namespace BIRService.Tests
             Assert.Equal("1071Z", item.Kod);
             Assert.Equal("PIECZYWO", item.Nazwa);
             Assert.Equal(1, item.Przewazajace);
+
+            // A synonym read again builds no new serializer assembly.
+            var zestawy = System.AppDomain.CurrentDomain.GetAssemblies().Length;
+            new XmlSynonymDeserializer(typeof(PkdPodmiotu)).Deserialize(new StringReader(xml));
+            Assert.Equal(zestawy, System.AppDomain.CurrentDomain.GetAssemblies().Length);
         }
     }
 }
