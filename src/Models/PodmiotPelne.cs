@@ -83,26 +83,26 @@ namespace BIRService.Models
 
         public string GetAdresLine()
         {
-            var a = Ulica + " " + NrDomu;
+            var adres = Ulica + " " + NrDomu;
             if (!string.IsNullOrEmpty(NrLokalu))
             {
-                a += "/" + NrLokalu;
+                adres += "/" + NrLokalu;
             }
-            a += ", " + KodPocztowyKreska + " " + Miejscowosc;
-            return a;
+            adres += ", " + KodPocztowyKreska + " " + Miejscowosc;
+            return adres;
         }
 
         public string Adres 
         { 
             get 
             {
-                var a = Ulica + " " + NrDomu;
+                var adres = Ulica + " " + NrDomu;
                 if (!string.IsNullOrEmpty(NrLokalu)) 
                 {
-                    a += "/" + NrLokalu;
+                    adres += "/" + NrLokalu;
                 }
-                a += "\n" + KodPocztowyKreska + " " + Poczta;
-                return a;
+                adres += "\n" + KodPocztowyKreska + " " + Poczta;
+                return adres;
 
             } 
         }
